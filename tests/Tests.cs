@@ -62,4 +62,25 @@ public class Tests
         Run(1);
         Assert.InRange(stars[0].transform.position.x, 1024, 1034);
     }
+
+    [Theory]
+    [InlineData("PlayerBall", 150, 1)]
+    public void AHitEnemyExplodesAndIsGone(string tag, int score, int kills)
+    {
+        PlayerShip player = Make<PlayerShip>("Player");
+        player.Score = 50;
+        EnnemySpawner spawner = Make<EnnemySpawner>("EnnemySpawner");
+        GameObject enemy = Enemy().gameObject, hit = new GameObject { tag = tag };
+        enemy.AddComponent<Renderer>();
+        enemy.AddComponent<Collider>();
+        enemy.AddComponent<AudioSource>();
+        Run(1);
+        Engine.Collide(enemy, new GameObject { tag = "Wall" });
+        Engine.Collide(enemy, hit);
+        Engine.Collide(enemy, hit);
+        Assert.Equal((score, kills, false), (player.Score, spawner.EnnemisKilled, enemy.renderer.enabled));
+        Assert.DoesNotContain(hit, Engine.Scene);
+        Assert.Equal(1, Run(12));
+        Assert.DoesNotContain(Engine.Scene, o => o == enemy || o.tag == "Explosion");
+    }
 }

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EnnemySpawner : MonoBehaviour
+{
+    public int EnnemisKilled;
+
+    void AddEnnemisKill()
+    {
+        EnnemisKilled++;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerShip : MonoBehaviour
+{
+    public int Score;
+
+    void AddToScore(int _points)
+    {
+        Score += _points;
+    }
+}
