@@ -65,6 +65,7 @@ public class Tests
 
     [Theory]
     [InlineData("PlayerBall", 150, 1)]
+    [InlineData("Asteroid", 50, 0)]
     public void AHitEnemyExplodesAndIsGone(string tag, int score, int kills)
     {
         PlayerShip player = Make<PlayerShip>("Player");

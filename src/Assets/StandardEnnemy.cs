@@ -133,6 +133,7 @@ public class StandardEnnemy : MonoBehaviour {
             audio.PlayOneShot(Explosion);
             Destroy(_object.gameObject);
 
+            mbEnnemyDead = true;
             this.gameObject.renderer.enabled = false;
             Destroy(this.gameObject.collider);
 
