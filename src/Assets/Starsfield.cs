@@ -27,9 +27,9 @@ public class Starsfield : MonoBehaviour
 
         for (int i = 0; i < NumberOfStars; ++i)
 	    {
-	        Vector3 postion = new Vector3(UnityEngine.Random.Range(0, ScreenWidth),UnityEngine.Random.Range(0, ScreenHeight), 0);
+	        Vector3 position = new Vector3(UnityEngine.Random.Range(0, ScreenWidth),UnityEngine.Random.Range(0, ScreenHeight), 0);
 
-	        tk2dSprite star = (tk2dSprite)Instantiate(mpLayerStars[UnityEngine.Random.Range(0, 3)], postion, Quaternion.identity);
+	        tk2dSprite star = (tk2dSprite)Instantiate(mpLayerStars[UnityEngine.Random.Range(0, 3)], position, Quaternion.identity);
             star.color = mpColors[UnityEngine.Random.Range(0, 3)];
 	        mpStars.Add(star);
         }
